@@ -1,0 +1,8 @@
+using NewMem.Model;
+
+namespace NewMem.DAL
+{
+    public class WxResponseAuthorizerTokenDAL : BaseDAL<WxResponseAuthorizerToken>
+    {
+    }
+}
