@@ -6,8 +6,6 @@ using NewMem.Model;
 using NewMem.utility;
 using Xunit;
 
-
-
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NewMem.Cache.Tests
@@ -18,6 +16,7 @@ namespace NewMem.Cache.Tests
 
         public HttpRuntimeCacheTests()
         {
+            // 先读配置再碰HttpRuntime(见Commons)
             Db("DELETE FROM WxResponseAuthorizerToken; DELETE FROM WxResponseComponentToken; DELETE FROM WxResponseAuthEventReceiveMSG");
             foreach (string key in new[] { "ticket", "componentToken", "pre_auth_code", "O'Brien" })
             {
