@@ -17,7 +17,7 @@ namespace NewMem.Cache
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
                 // The company code itself is the cache key, with no prefix, so it shares the
                 // HttpRuntime cache key space with "ticket", "componentToken" and "pre_auth_code".
-                objCache.Insert(comCode, accessToken,null, System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(110));
+                objCache.Insert(comCode, accessToken,null, DateTime.Now.AddMinutes(110), System.Web.Caching.Cache.NoSlidingExpiration);
             }
             catch (Exception ex)
             {
@@ -34,13 +34,9 @@ namespace NewMem.Cache
             {
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
                 // No expiry check is made on the token here, unlike the component token; only the
-                // 110-minute sliding window limits its age.
-                if (objCache[comCode] != null)
-                {
-                    model = (objCache[comCode] as WxResponseAuthorizerToken);
-
-                }
-                else
+                // 110-minute absolute expiry limits its age.
+                model = (objCache[comCode] as WxResponseAuthorizerToken);
+                if (model == null)
                 {
                     SearchCondition readSc = new SearchCondition();
                     //增加查询状态

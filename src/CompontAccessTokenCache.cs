@@ -56,7 +56,7 @@ namespace NewMem.Cache
                     model = (objCache["componentToken"] as WxResponseComponentToken);
                     // A cached but expired token is not evicted; the database is consulted instead
                     // and may also be expired.
-                    if (!model.IsExpires)
+                    if (model != null && !model.IsExpires)
                     {
                         return model;
                     }

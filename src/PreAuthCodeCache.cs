@@ -16,8 +16,8 @@ namespace NewMem.Cache
             try
             {
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
-                // Sliding 9-minute expiry; there is no database fallback for this code.
-                objCache.Insert("pre_auth_code",authCode,null,System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(9));
+                // Absolute 9-minute expiry; there is no database fallback for this code.
+                objCache.Insert("pre_auth_code",authCode,null,DateTime.Now.AddMinutes(9), System.Web.Caching.Cache.NoSlidingExpiration);
                 
             }
             catch (Exception ex)
@@ -36,9 +36,10 @@ namespace NewMem.Cache
             {   
                 
                     System.Web.Caching.Cache objCache = HttpRuntime.Cache;
-                    if (objCache["pre_auth_code"] != null)
+                    object cached = objCache["pre_auth_code"];
+                    if (cached != null)
                     {
-                        authCode = objCache["pre_auth_code"].ToString();
+                        authCode = cached.ToString();
                     }
                 
                     return authCode;

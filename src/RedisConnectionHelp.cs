@@ -49,11 +49,13 @@ namespace NewMem.Cache
         /// </summary>
         public static ConnectionMultiplexer GetConnectionMultiplexer(string connectionString)
         {
-            // The check and the assignment are separate steps, so two threads can both connect for
-            // the same string and one multiplexer is overwritten without being disposed.
-            if (!ConnectionCache.ContainsKey(connectionString))
+            // The check and the assignment run under the lock, so one multiplexer is made per string.
+            lock (Locker)
             {
-                ConnectionCache[connectionString] = GetManager(connectionString);
+                if (!ConnectionCache.ContainsKey(connectionString))
+                {
+                    ConnectionCache[connectionString] = GetManager(connectionString);
+                }
             }
             return ConnectionCache[connectionString];
         }

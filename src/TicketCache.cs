@@ -17,8 +17,8 @@ namespace NewMem.Cache
             try
             {
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
-                // Sliding expiry: each read within 20 minutes keeps the cached ticket alive.
-                objCache.Insert("ticket", msg,null,System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(20));
+                // Absolute expiry 20 minutes after the ticket's DateAdded, within the 24-minute rule.
+                objCache.Insert("ticket", msg,null,msg.DateAdded.AddMinutes(20), System.Web.Caching.Cache.NoSlidingExpiration);
             }
             catch (Exception ex)
             {
@@ -35,10 +35,9 @@ namespace NewMem.Cache
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
                 WxResponseAuthEventReceiveMSG model;
                 // Cache miss falls back to the row stored for the configured ServerAppId.
-                if (objCache["ticket"] != null)
+                model = (objCache["ticket"] as WxResponseAuthEventReceiveMSG);
+                if (model != null)
                 {
-
-                    model = (objCache["ticket"] as WxResponseAuthEventReceiveMSG);
                     return model;
 
                 }
