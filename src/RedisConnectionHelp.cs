@@ -12,7 +12,7 @@ namespace NewMem.Cache
         /// <summary>
         /// Falls back to an empty string when the "redisKey" setting is absent.
         /// </summary>
-        public static readonly string SysCustomKey = NewMem.utility.Commons.App("redisKey") ?? ""; //自定义key,以维护系统数据隔离
+        public static readonly string SysCustomKey = Commons.App("redisKey") ?? ""; //自定义key,以维护系统数据隔离
 
         private static readonly string RedisConnectionString = Commons.App("Cache_Redis_Configuration");
 

@@ -15,8 +15,7 @@ namespace NewMem.Cache
             // Sessions live in Redis database 13, shared with the verification-code keys, and are
             // keyed by the raw cookie value with no prefix.
             RedisHelper redis = new RedisHelper(13);
-            MemberInfo _user = redis.StringGet<MemberInfo>(cookieValue);
-            return _user;
+            return redis.StringGet<MemberInfo>(cookieValue);
         }
 
         /// <summary>
@@ -29,8 +28,7 @@ namespace NewMem.Cache
             RedisHelper redis = new RedisHelper(13);
             // Five-day expiry; the session disappears from Redis after that regardless of cookie
             // lifetime.
-            bool isAddSuccess = redis.StringSet<MemberInfo>(cookieValue, _info, TimeSpan.FromDays(5));
-            return isAddSuccess;
+            return redis.StringSet(cookieValue, _info, TimeSpan.FromDays(5));
         }
     }
 }

@@ -34,8 +34,7 @@ namespace NewMem.Cache
             // send is throttled even if storing the code fails.
             redis.StringSet(redisSendInterval + phone, "1", TimeSpan.FromMinutes(1));
             // The code stays valid for 30 minutes, far longer than the 1-minute resend gap.
-            bool isAddSuccess = redis.StringSet(redisBussiness + phone, code, TimeSpan.FromMinutes(30));
-            return isAddSuccess;
+            return redis.StringSet(redisBussiness + phone, code, TimeSpan.FromMinutes(30));
         }
 
         /// <summary>
