@@ -35,7 +35,7 @@ namespace NewMem.Cache
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
                 // No expiry check is made on the token here, unlike the component token; only the
                 // 110-minute absolute expiry limits its age.
-                model = (objCache[comCode] as WxResponseAuthorizerToken);
+                model = objCache[comCode] as WxResponseAuthorizerToken;
                 if (model == null)
                 {
                     SearchCondition readSc = new SearchCondition();

@@ -52,8 +52,7 @@ namespace NewMem.Cache
                 }
                 else
                 {
-                    WxResponseComponentToken model;
-                    model = (objCache["componentToken"] as WxResponseComponentToken);
+                    WxResponseComponentToken model = objCache["componentToken"] as WxResponseComponentToken;
                     // A cached but expired token is not evicted; the database is consulted instead
                     // and may also be expired.
                     if (model != null && !model.IsExpires)

@@ -33,9 +33,8 @@ namespace NewMem.Cache
             try
             {
                 System.Web.Caching.Cache objCache = HttpRuntime.Cache;
-                WxResponseAuthEventReceiveMSG model;
                 // Cache miss falls back to the row stored for the configured ServerAppId.
-                model = (objCache["ticket"] as WxResponseAuthEventReceiveMSG);
+                WxResponseAuthEventReceiveMSG model = objCache["ticket"] as WxResponseAuthEventReceiveMSG;
                 if (model != null)
                 {
                     return model;
